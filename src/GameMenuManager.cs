@@ -35,9 +35,8 @@ public class GameMenuManager : MonoBehaviour
         {
             yellow_star2.SetActive(true);
             white_star3.SetActive(true);
-            // The stored record is read with GetCurrentLevel but written by build index, so the
-            // two must refer to the same level.
-            int starRec = SaveManager.LoadLevelStars(MySceneManager.GetCurrentLevel());
+            // The stored record is read and written by the level scene's build index.
+            int starRec = SaveManager.LoadLevelStars(LevelManager.Instance.thisScene.buildIndex);
             if (starRec < 1)
             {
                 SaveManager.SaveLevelStars(LevelManager.Instance.thisScene.buildIndex, 1);
@@ -49,7 +48,7 @@ public class GameMenuManager : MonoBehaviour
         {
             white_star2.SetActive(true);
             white_star3.SetActive(true);
-            int starRec = SaveManager.LoadLevelStars(MySceneManager.GetCurrentLevel());
+            int starRec = SaveManager.LoadLevelStars(LevelManager.Instance.thisScene.buildIndex);
             if (starRec < 0)
             {
                 SaveManager.SaveLevelStars(LevelManager.Instance.thisScene.buildIndex, 0);

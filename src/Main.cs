@@ -18,7 +18,7 @@ public class Main : MonoBehaviour {
     [System.NonSerialized]
     public WindManager windManager;
     [System.NonSerialized]
-    public bool isSyranex = false;
+    public bool isFibrum = false;
     
     private GameObject[] shelfs;
 
@@ -107,12 +107,12 @@ public class Main : MonoBehaviour {
         timer = gameObject.AddComponent<Timer>();
 
 
-        if (CameraContainer.Instance.GetActiveCamera() == CameraContainer.Instance.SyranexCamera)
+        if (CameraContainer.Instance.GetActiveCamera() == CameraContainer.Instance.FibrumCamera)
         {
-            isSyranex = true;
+            isFibrum = true;
         }
         else
-            isSyranex = false;
+            isFibrum = false;
             
     }
 

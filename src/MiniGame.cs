@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 public class MiniGame : MonoBehaviour
 {
     private string[] gameObjectsNamesUsedInMiniGame = new string[4] { "NON VR PLAYER", "SyraNexCamera", "Scene", "MusicGO" };
-    private GameObject baloon;
+    public GameObject baloon;
 	
 	// Use this for initialization
 	void Start ()
@@ -46,7 +46,7 @@ public class MiniGame : MonoBehaviour
                 }
             }
         }
-
+        CreateBaloon();
     }
 
 

@@ -15,7 +15,7 @@ public static class MySceneManager
     public static string LEVEL_PRE_PREFICS = "level";
     public static string LEVEL_POST_PREFICS = "_menu";
 
-    public static int PACK1_LEVEL1_INDEX = -1;
+    public static int PACK1_LEVEL1_INDEX = 4;
     public static int levelNum = 0;
     private static void AddLoadingScreen()
     {
@@ -60,7 +60,7 @@ public static class MySceneManager
         }
         pack--;
         
-        // With PACK1_LEVEL1_INDEX at -1, levelID 12 falls in pack 2 (which starts at 10), giving
+        // With PACK1_LEVEL1_INDEX at 4, levelID 17 falls in pack 2 (which starts at 15), giving
         // "2_3".
         return pack + "_" + (levelID + 1 - GetBuildIndexOfFirstLevel(pack));
     }

@@ -36,10 +36,10 @@ public class PurchaseMenuLocalization : LocalozationBase {
         thisLevelTextWithPrice.font = lm.GetFont();
         // The price for this level is looked up by the pack id of the linked purchase menu
         // manager.
-        thisLevelTextWithPrice.text = lm.GetText(UNLOCK + SEP + THIS) + " " + IAPManagerSyranex.Instance.GetThisLevelLockalizedPrice(purchaseMenuManager.packID);
+        thisLevelTextWithPrice.text = lm.GetText(UNLOCK + SEP + THIS) + " " + IAPManagerFibrum.Instance.GetThisLevelLockalizedPrice(purchaseMenuManager.packID);
 
         allLevelTextWithPrice.font = lm.GetFont();
-        allLevelTextWithPrice.text = lm.GetText(UNLOCK + SEP + ALL) + " " + IAPManagerSyranex.Instance.GetAllLevelLockalizedPrice();
+        allLevelTextWithPrice.text = lm.GetText(UNLOCK + SEP + ALL) + " " + IAPManagerFibrum.Instance.GetAllLevelLockalizedPrice();
 
         allBuyText.font = lm.GetFont();
         allBuyText.text = lm.GetText(BUY + SEP + ALL);
