@@ -67,11 +67,6 @@ public class GoogleAnalytic : MonoBehaviour
 
     public void LevelComplete(int stars)
     {
-        // Passage counts are stored per level id and raised by one for each completion.
-        int levelPassagesCount = SaveManager.LoadLevelPassage(currentLevelId);
-        ++levelPassagesCount;
-        SaveManager.SaveLevelPassage(currentLevelId, levelPassagesCount);
-
         GAV4.LogEvent("Level complete", "Stars", "Level " + MySceneManager.GetLevelNameString(currentLevelId), stars);
         // The timing interval is whole seconds truncated, so 12.9 seconds is sent as 12.
         GAV4.LogTiming(new TimingHitBuilder().SetTimingCategory("Level complete time")

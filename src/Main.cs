@@ -48,6 +48,7 @@ public class Main : MonoBehaviour {
             
             //analytic
             Analityc.GetInstance().IncNotPassedLevelAttempt();
+            GoogleAnalytic.Instance.IncNotPassedLevelAttempt();
         }
     }
 
