@@ -71,11 +71,16 @@ public abstract class EngineTest : IDisposable
             ball.AddComponent<Rigidbody>().isKinematic = true;
             ball.AddComponent<Collider>();
             cameras = Go("Cameras").AddComponent<CameraContainer>();
-            cameras.PCCamera = MainCamera("PCCamera", cameras.gameObject);
-            cameras.PCCamera.AddComponent<ShootBall>().ballPrefab = ball;
-            cameras.FibrumCamera = MainCamera("FibrumCamera", cameras.gameObject);
-            cameras.GearVRCamera = MainCamera("GearVRCamera", cameras.gameObject);
-            cameras.FibrumNonVRCamera = MainCamera("FibrumNonVRCamera", cameras.gameObject);
+            // Each platform's camera throws; CameraContainer turns on the current one (PC by default).
+            GameObject[] rigs = new[] { "PCCamera", "FibrumCamera", "GearVRCamera", "FibrumNonVRCamera" }.Select(n => MainCamera(n, cameras.gameObject)).ToArray();
+            foreach (GameObject rig in rigs)
+            {
+                rig.AddComponent<ShootBall>().ballPrefab = ball;
+                rig.SetActive(false);
+            }
+            (cameras.PCCamera, cameras.FibrumCamera, cameras.GearVRCamera, cameras.FibrumNonVRCamera) = (rigs[0], rigs[1], rigs[2], rigs[3]);
+            // Main starts first: GameMenuManager.Start reads its isFibrum.
+            Main main = Go("Main").AddComponent<Main>();
             GameObject ui = Go("GameMenu");
             menus = ui.AddComponent<GameMenuManager>();
             menus.winMenu = Hidden("WinMenu", ui);
@@ -86,7 +91,7 @@ public abstract class EngineTest : IDisposable
             menus.white_star2 = Hidden("WhiteStar2", ui);
             menus.white_star3 = Hidden("WhiteStar3", ui);
             menus.calibration = Go("Calibration", ui);
-            Go("Main").AddComponent<Main>().gameMenuManager = menus;
+            main.gameMenuManager = menus;
             Go("Wind").AddComponent<WindManager>().windForce = new Vector3(1, 0, 0);
             GameObject analytics = Go("GoogleAnalytics");
             analytics.AddComponent<GoogleAnalytic>().GAV4 = analytics.AddComponent<GoogleAnalyticsV4>();
