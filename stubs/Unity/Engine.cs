@@ -40,7 +40,7 @@ namespace UnityEngine
         static Engine() => Reset();
 
         /// <summary>The scenes in build order, from the scene list shipped with the game.</summary>
-        public static List<string> SceneList => sceneList ??= File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "BuildScenes.txt"))
+        internal static List<string> SceneList => sceneList ??= File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "BuildScenes.txt"))
             .Where(l => l.Trim() != "").Select(l => l.Trim()).ToList();
 
         /// <summary>Destroys everything and starts again from one empty, untitled active scene.</summary>

@@ -26,8 +26,6 @@ namespace UnityEngine.SceneManagement
     {
         public static Action<Scene, LoadSceneMode> sceneLoaded;
 
-        public static int sceneCount => Engine.loaded.Count;
-
         public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => Engine.loads.Add((sceneName, mode));
 
         public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) => LoadScene(Engine.SceneList[sceneBuildIndex], mode);
