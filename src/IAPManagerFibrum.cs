@@ -115,30 +115,34 @@ public class IAPManagerFibrum : MonoBehaviour
 
 
     /// <summary>
-    /// Only the plain SKUs set the saved bought status and close the purchase menu. A successful
-    /// "_dis" SKU matches none of the branches here.
+    /// Each "_dis" SKU, bought with a full profile, is handled as its plain SKU: the saved bought
+    /// status is set and the purchase menu closes.
     /// </summary>
     public void ProcessPurchase(BillingResult result)
     {
         print("ProcessPurchase Start");
         if (result.isSuccess)
         {
-            if (string.Equals(result.purchase.SKU, LEVEL2, StringComparison.Ordinal))
+            if (string.Equals(result.purchase.SKU, LEVEL2, StringComparison.Ordinal)
+                || string.Equals(result.purchase.SKU, LEVEL2_DIS, StringComparison.Ordinal))
             {
                 SaveManager.SetLevelBoughtStatus(2, true);
                 PurchaseMenuManager.Instance.Bought();
             }
-            else if (string.Equals(result.purchase.SKU, LEVEL3, StringComparison.Ordinal))
+            else if (string.Equals(result.purchase.SKU, LEVEL3, StringComparison.Ordinal)
+                || string.Equals(result.purchase.SKU, LEVEL3_DIS, StringComparison.Ordinal))
             {
                 SaveManager.SetLevelBoughtStatus(3, true);
                 PurchaseMenuManager.Instance.Bought();
             }
-            else if (string.Equals(result.purchase.SKU, LEVEL4, StringComparison.Ordinal))
+            else if (string.Equals(result.purchase.SKU, LEVEL4, StringComparison.Ordinal)
+                || string.Equals(result.purchase.SKU, LEVEL4_DIS, StringComparison.Ordinal))
             {
                 SaveManager.SetLevelBoughtStatus(4, true);
                 PurchaseMenuManager.Instance.Bought();
             }
-            else if (string.Equals(result.purchase.SKU, ALL_LEVELS, StringComparison.Ordinal))
+            else if (string.Equals(result.purchase.SKU, ALL_LEVELS, StringComparison.Ordinal)
+                || string.Equals(result.purchase.SKU, ALL_LEVELS_DIS, StringComparison.Ordinal))
             {
                 SaveManager.SetLevelBoughtStatus(2, true);
                 SaveManager.SetLevelBoughtStatus(3, true);

@@ -22,28 +22,21 @@ public class PurchaseTests : EngineTest
         return string.Concat(new[] { 2, 3, 4 }.Select(pack => PlayerPrefs.GetInt("bought_" + pack)));
     }
 
-    [Fact]
-    public void BuyingByNameFailsUnpaidAndASuccessSavesThePackAndClosesThePanel()
-    {
-        PurchaseMenuManager panel = OpenPackMenu();
-        Assert.Equal("100", Buy("BuyLevel2", "level2"));
-        Assert.False(panel.gameObject.activeSelf);
-    }
-
-    // as coded, a successful "_dis" SKU saves nothing
     [Theory]
-    [InlineData("BuyLevel2", true, "level2_dis", "000")]
+    [InlineData("BuyLevel2", false, "level2", "100")]
+    [InlineData("BuyLevel2", true, "level2_dis", "100")]
     [InlineData("BuyLevel3", false, "level3", "010")]
-    [InlineData("BuyLevel3", true, "level3_dis", "000")]
+    [InlineData("BuyLevel3", true, "level3_dis", "010")]
     [InlineData("BuyLevel4", false, "level4", "001")]
-    [InlineData("BuyLevel4", true, "level4_dis", "000")]
+    [InlineData("BuyLevel4", true, "level4_dis", "001")]
     [InlineData("BuyAllLevels", false, "all_levels", "111")]
-    [InlineData("BuyAllLevels", true, "all_levels_dis", "000")]
-    public void PurchaseAsksForTheSkuOfTheProfile(string button, bool fullProfile, string sku, string bought)
+    [InlineData("BuyAllLevels", true, "all_levels_dis", "111")]
+    public void BuyingByNameFailsUnpaidAndASuccessForTheSkuOfTheProfileSavesThePackAndClosesThePanel(string button, bool fullProfile, string sku, string bought)
     {
         FibrumAPI.Instance.FullProfile = fullProfile;
-        OpenPackMenu();
+        PurchaseMenuManager panel = OpenPackMenu();
         Assert.Equal(bought, Buy(button, sku));
+        Assert.False(panel.gameObject.activeSelf);
     }
 
     // as coded, all_levels owns even an unknown pack
