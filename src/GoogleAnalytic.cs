@@ -39,6 +39,8 @@ public class GoogleAnalytic : MonoBehaviour
         }
 
         _instance = this;
+        // Survives scene loads, as Analityc does, so a restarted level keeps its failed attempts.
+        DontDestroyOnLoad(gameObject);
     }
 
     /// <summary>

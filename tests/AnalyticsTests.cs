@@ -65,7 +65,9 @@ public class AnalyticsTests : EngineTest
         Assert.Contains("attemps=1, stars=3, passage=1", log);
         Assert.Contains("attemps=0, stars=3, passage=2", log);
         Assert.Contains("levels=2, attemps=1", log);
+        Assert.Contains("GA event: Level complete/Attemps/Level 1_1/1", log);
         Assert.DoesNotContain("Exit", log);
+        Assert.Single(Regex.Matches(log, "GA session stop"));
     }
 
     [Fact]
