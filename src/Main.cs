@@ -58,6 +58,12 @@ public class Main : MonoBehaviour {
         timer.StartTime(3, LevelFaled);
     }
 
+    public void StopFailingTimer()
+    {
+        isBallsEmpty = false;
+        timer.Stop();
+    }
+
 
     
     /// <summary>

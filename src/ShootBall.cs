@@ -7,12 +7,15 @@ using UnityEngine;
 /// </summary>
 public class ShootBall : MonoBehaviour
 {
-    private static ShootBall instance = null;
+    /// <summary>
+    /// The ShootBall of the camera that CameraContainer picks for the platform, the one LevelManager
+    /// configures, whichever cameras are active in the scene and whatever order they wake in.
+    /// </summary>
     public static ShootBall Instance
     {
         get
         {
-            return instance;
+            return CameraContainer.Instance.GetActiveCamera().GetComponent<ShootBall>();
         }
     }
 
@@ -35,11 +38,6 @@ public class ShootBall : MonoBehaviour
     public int index;
 
     private GameObject ballsRoot;
-
-    void Awake()
-    {
-        instance = this;
-    }
 
     public void Init()
     {
@@ -70,6 +68,11 @@ public class ShootBall : MonoBehaviour
         for (int i = 0; i < extraBallsCount; i++)
         {
             CreateBall();
+        }
+        if (index < balls.Count)
+        {
+            // The player has balls again, so the failing countdown of the last throw stops.
+            Main.Instance.StopFailingTimer();
         }
     }
 

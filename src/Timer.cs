@@ -16,6 +16,11 @@ public class Timer : MonoBehaviour
         isRunning = true;
     }
 
+    public void Stop()
+    {
+        isRunning = false;
+    }
+
     public void SetTime(float seconds)
     {
         timeLeft = seconds;

@@ -55,7 +55,7 @@ public abstract class EngineTest : IDisposable
 
     /// <summary>Loads a level as the game does (level scene, then room1 and gamePlay additively) with
     /// three cans standing one on each shelf, and runs until the level is set up.</summary>
-    protected void PlayLevel(string level = "level1_1", int balls = 3, int extraBalls = 1, bool wind = false)
+    protected void PlayLevel(string level = "level1_1", int balls = 3, int extraBalls = 1, bool wind = false, bool activeCameras = false)
     {
         Engine.RegisterScene("room1", () =>
         {
@@ -66,6 +66,9 @@ public abstract class EngineTest : IDisposable
         });
         Engine.RegisterScene("gamePlay", () =>
         {
+            // Main starts first: GameMenuManager.Start reads its isFibrum, and ShootBall.Instance
+            // must not depend on CameraContainer having started.
+            Main main = Go("Main").AddComponent<Main>();
             GameObject ball = Engine.Prefab("Ball");
             ball.tag = "Ball";
             ball.AddComponent<Rigidbody>().isKinematic = true;
@@ -76,11 +79,9 @@ public abstract class EngineTest : IDisposable
             foreach (GameObject rig in rigs)
             {
                 rig.AddComponent<ShootBall>().ballPrefab = ball;
-                rig.SetActive(false);
+                rig.SetActive(activeCameras);
             }
             (cameras.PCCamera, cameras.FibrumCamera, cameras.GearVRCamera, cameras.FibrumNonVRCamera) = (rigs[0], rigs[1], rigs[2], rigs[3]);
-            // Main starts first: GameMenuManager.Start reads its isFibrum.
-            Main main = Go("Main").AddComponent<Main>();
             GameObject ui = Go("GameMenu");
             menus = ui.AddComponent<GameMenuManager>();
             menus.winMenu = Hidden("WinMenu", ui);

@@ -30,8 +30,9 @@ public class LevelTests : EngineTest
     [Fact]
     public void ClickThrowsTheNextBallAndWindPushesItUntilTheWin()
     {
-        PlayLevel(balls: 2, wind: true);
-        cameras.PCCamera.transform.position = Vector3.forward;
+        Go("Platform").AddComponent<PlatformManager>().CurrentPlatform = PlatformManager.PlatformEnum.Fibrum;
+        PlayLevel(balls: 2, wind: true, activeCameras: true);
+        cameras.FibrumCamera.transform.position = Vector3.forward;
         Throw();
         Rigidbody ball = ShootBall.Instance.balls[0].GetComponent<Rigidbody>();
         Assert.Equal((true, 1, 1f, 10f, true, false), (ball.gameObject.activeSelf, ShootBall.Instance.index, ball.transform.position.z, ball.velocity.z, ball.velocity.x > 0, Main.Instance.isBallsEmpty));
@@ -44,12 +45,12 @@ public class LevelTests : EngineTest
     }
 
     [Theory]
-    [InlineData(4, 1, 2)]
-    [InlineData(3, 2, 1)]
-    [InlineData(3, 3, 0)]
-    public void LastCanOffTheShelvesShowsWinMenuWithStarsForBallsLeft(int balls, int throws, int saved)
+    [InlineData(4, 1, 2, true)]
+    [InlineData(3, 2, 1, false)]
+    [InlineData(3, 3, 0, false)]
+    public void LastCanOffTheShelvesShowsWinMenuWithStarsForBallsLeft(int balls, int throws, int saved, bool activeCameras)
     {
-        PlayLevel(balls: balls);
+        PlayLevel(balls: balls, activeCameras: activeCameras);
         Win(throws);
         Engine.Run(0.4f);
         Assert.False(menus.winMenu.activeSelf);
@@ -90,22 +91,29 @@ public class LevelTests : EngineTest
     }
 
     [Fact]
-    public void ExtraBallCanHitByABallAddsBallsOnce()
+    public void ExtraBallCanHitByTheLastBallAddsBallsOnceAndStopsTheLoseCountdown()
     {
-        PlayLevel(balls: 3, extraBalls: 2);
+        PlayLevel(balls: 1, extraBalls: 2);
         ExtraBallCan extra = Go("Can").AddComponent<ExtraBallCan>();
         extra.text = Go("Text", extra.gameObject);
         extra.particle = Go("Particle", extra.gameObject);
         Engine.Frame();
         Assert.False(extra.text.activeSelf || extra.particle.activeSelf);
+        Throw();
         Hit(extra, "Can", 6);
-        Assert.Equal(3, ShootBall.Instance.balls.Count);
+        Assert.Equal((1, true), (ShootBall.Instance.balls.Count, Main.Instance.isBallsEmpty));
         Hit(extra, "Ball", 6);
         Hit(extra, "Ball", 6);
-        Assert.Equal(5, ShootBall.Instance.balls.Count);
+        Assert.Equal((3, false), (ShootBall.Instance.balls.Count, Main.Instance.isBallsEmpty));
         Assert.True(extra.text.activeSelf && extra.particle.activeSelf);
-        Engine.Run(3);
+        Engine.Run(3.1f);
         Assert.True(extra == null);
+        Throw();
+        Throw();
+        Engine.Run(2.9f);
+        Assert.False(menus.loseMenu.activeSelf);
+        Engine.Run(0.2f);
+        Assert.True(menus.loseMenu.activeSelf);
     }
 
     [Fact]
@@ -213,6 +221,8 @@ public class LevelTests : EngineTest
         ball.canHit = new AudioClip("", 1);
         ball.canMiss = new AudioClip("", 1);
         Engine.Frame();
+        Hit(ball, "Can", 1.5f);
+        Assert.False(ballSound.isPlaying);
         ball.SendMessage("doWindow");
         Hit(can, "Floor", 3);
         Assert.Equal((0.5f, can.floorHit, true), (canSound.volume, canSound.clip, canSound.isPlaying));

@@ -60,8 +60,13 @@ namespace UnityEngine
         public bool isPlaying => Engine.now < endsAt;
         public float time => isPlaying ? (float)(Engine.now - startedAt) : 0;
 
+        /// <summary>Plays nothing while disabled or on an inactive object.</summary>
         public void Play()
         {
+            if (!enabled || !gameObject.activeInHierarchy)
+            {
+                return;
+            }
             startedAt = Engine.now;
             endsAt = clip == null ? 0 : Engine.now + clip.length;
         }
