@@ -8,14 +8,15 @@ using UnityEngine;
 public class ShootBall : MonoBehaviour
 {
     /// <summary>
-    /// The ShootBall of the camera that CameraContainer picks for the platform, the one LevelManager
-    /// configures, whichever cameras are active in the scene and whatever order they wake in.
+    /// The ShootBall on or under the camera that CameraContainer picks for the platform (the Fibrum
+    /// rig holds it on its eye camera), the one LevelManager configures, whichever cameras are active
+    /// in the scene and whatever order they wake in.
     /// </summary>
     public static ShootBall Instance
     {
         get
         {
-            return CameraContainer.Instance.GetActiveCamera().GetComponent<ShootBall>();
+            return CameraContainer.Instance.GetActiveCamera().GetComponentInChildren<ShootBall>(true);
         }
     }
 

@@ -24,7 +24,7 @@ public class CameraTutorialTests : EngineTest
     public void OnlyTheCurrentPlatformsCameraIsOn(Platform? platform, string camera)
     {
         Level(platform);
-        Assert.Equal(new[] { camera }, cameras.GetComponentsInChildren<Camera>().Select(c => c.name));
+        Assert.Equal(new[] { camera }, cameras.GetComponentsInChildren<Transform>().Where(t => t.parent == cameras.transform).Select(t => t.name));
         Assert.Equal(camera == "FibrumCamera", Main.Instance.isFibrum);
         Assert.Equal(camera == "FibrumCamera", menus.calibration.activeSelf);
         Assert.False(Go("OtherCameras").AddComponent<CameraContainer>());

@@ -75,10 +75,17 @@ public abstract class EngineTest : IDisposable
             ball.AddComponent<Collider>();
             cameras = Go("Cameras").AddComponent<CameraContainer>();
             // Each platform's camera throws; CameraContainer turns on the current one (PC by default).
-            GameObject[] rigs = new[] { "PCCamera", "FibrumCamera", "GearVRCamera", "FibrumNonVRCamera" }.Select(n => MainCamera(n, cameras.gameObject)).ToArray();
+            // The Fibrum camera is a rig, as Calibration reads it: child 0 holds the VRCamera, then the
+            // head, then the eye camera that throws.
+            GameObject[] rigs = new[] { "PCCamera", "FibrumCamera", "GearVRCamera", "FibrumNonVRCamera" }.Select(n => n == "FibrumCamera" ? Go(n, cameras.gameObject) : MainCamera(n, cameras.gameObject)).ToArray();
+            GameObject tracking = Go("VRCamera", rigs[1]);
+            tracking.AddComponent<VRCamera>();
+            foreach (GameObject thrower in new[] { rigs[0], MainCamera("Eye", Go("Head", tracking)), rigs[2], rigs[3] })
+            {
+                thrower.AddComponent<ShootBall>().ballPrefab = ball;
+            }
             foreach (GameObject rig in rigs)
             {
-                rig.AddComponent<ShootBall>().ballPrefab = ball;
                 rig.SetActive(activeCameras);
             }
             (cameras.PCCamera, cameras.FibrumCamera, cameras.GearVRCamera, cameras.FibrumNonVRCamera) = (rigs[0], rigs[1], rigs[2], rigs[3]);

@@ -40,8 +40,8 @@ public class LevelTests : EngineTest
         Assert.True(Main.Instance.isBallsEmpty);
         Engine.Run(0.6f);
         float drift = ball.velocity.x;
-        Engine.Frame();
-        Assert.Equal(drift, ball.velocity.x);
+        Engine.Run(3);
+        Assert.Equal((drift, true), (ball.velocity.x, menus.winMenu.activeSelf));
     }
 
     [Theory]

@@ -89,6 +89,13 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
+        /// <summary>Self first, then the children depth first; inactive objects only when asked.</summary>
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            T found = includeInactive || activeInHierarchy ? GetComponent<T>() : default;
+            return found != null ? found : transform.children.Select(c => c.gameObject.GetComponentInChildren<T>(includeInactive)).FirstOrDefault(c => c != null);
+        }
+
         public T[] GetComponentsInChildren<T>() =>
             components.OfType<T>().Concat(transform.children.Where(c => c.gameObject.activeSelf)
                 .SelectMany(c => c.gameObject.GetComponentsInChildren<T>())).ToArray();
