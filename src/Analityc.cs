@@ -27,13 +27,19 @@ public class Analityc : MonoBehaviour
     }
 
     /// <summary>
-    /// This runs on both pause and resume, because pauseStatus is not checked. Both events are sent
-    /// each time.
+    /// A pause sends the exit and ends the session; a resume starts a new one.
     /// </summary>
     void OnApplicationPause(bool pauseStatus)
     {
-        Exit();
-        SessionEnd();
+        if (pauseStatus)
+        {
+            Exit();
+            SessionEnd();
+        }
+        else
+        {
+            SessionStart();
+        }
     }
 
     void OnApplicationQuit()

@@ -44,13 +44,19 @@ public class GoogleAnalytic : MonoBehaviour
     }
 
     /// <summary>
-    /// This runs both when the app pauses and when it resumes, so each resume also logs an exit and
-    /// stops the session.
+    /// A pause logs the exit and stops the session; a resume starts it again.
     /// </summary>
     void OnApplicationPause(bool pauseStatus)
     {
-        Exit();
-        SessionEnd();
+        if (pauseStatus)
+        {
+            Exit();
+            SessionEnd();
+        }
+        else
+        {
+            SessionStart();
+        }
     }
 
     void OnApplicationQuit()

@@ -21,7 +21,7 @@ public class LocalizationManager : MonoBehaviour
     private string language = "default";
     private static string RUSSIA = "russian";
     private static string ENGLISH = "english";
-    private static string CHINA = "china";
+    private static string CHINA = "chinese";
     private static string DEFAULT = "default";
     private static string LANGUAGE = "language";
 

@@ -60,8 +60,7 @@ public class Machine : MonoBehaviour
         Transform newCansRef = Instantiate(cansPrefab) as Transform;
         newCansRef.parent = this.transform;
         newCansRef.localPosition = new Vector3(0, 0, 0);
-        // All four quaternion components are zero here.
-        newCansRef.localRotation = new Quaternion(0, 0, 0, 0);
+        newCansRef.localRotation = Quaternion.identity;
         newCansRef.parent = this.transform.parent.parent;
 
         StartCoroutine(UnableAnimator(newCansRef));

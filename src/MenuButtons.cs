@@ -25,7 +25,7 @@ public class MenuButtons : MonoBehaviour {
 
     void LevelMenu()
     {
-        // The menu scene is derived from the fifth character of the active scene's name.
+        // The menu scene is derived from the first digit of the active scene's name.
         MySceneManager.LoadMenuScene();
 
         Analityc.GetInstance().Exit();

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -110,9 +111,9 @@ public static class MySceneManager
 
     public static void LoadMenuScene()
     {
-        // Expects a name like "level2_5"; the character at index 4 is the pack digit, which yields
+        // The first digit of the active scene's name is the pack: "room2" or "level2_5" yields
         // "level2_menu".
-        LoadSceneWithLoadingSplash(LEVEL_PRE_PREFICS + SceneManager.GetActiveScene().name[4] + LEVEL_POST_PREFICS);
+        LoadSceneWithLoadingSplash(LEVEL_PRE_PREFICS + SceneManager.GetActiveScene().name.First(char.IsDigit) + LEVEL_POST_PREFICS);
     }
 
     public static void LoadLevelScene(int packID, int levelID)

@@ -42,9 +42,16 @@ public class AnalyticsTests : EngineTest
     public void LeavingALostLevelSendsExitAndSession(bool pause)
     {
         LoseLevel();
-        if (pause) Engine.Pause(true); else Engine.Quit();
+        if (pause)
+        {
+            Engine.Pause(true);
+            Engine.Pause(false);
+        }
+        else Engine.Quit();
         string log = output.ToString();
-        Assert.Contains("Analytics Exit: notPassedLevelAttempt=1, notCompleteLevelId=4", log);
+        Assert.Single(Regex.Matches(log, "Analytics Exit: notPassedLevelAttempt=1, notCompleteLevelId=4"));
+        Assert.Single(Regex.Matches(log, "GA event: Exit"));
+        Assert.Equal(pause, log.Contains("GA session start"));
         Assert.Contains("levels=0, attemps=0", log);
         Assert.Contains("GA event: Exit/In Level/Level 1_1/1", log);
         Assert.Contains("GA session stop", log);

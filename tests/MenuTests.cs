@@ -183,14 +183,17 @@ public class MenuTests : EngineTest
     [InlineData(2, 15, 34)]
     [InlineData(3, 36, 55)]
     [InlineData(4, 57, 76)]
-    public void PackLevelsAreNamedFromBuildIndicesAndRoomsLeadToTheirPackMenu(int pack, int first, int last)
+    public void PackLevelsAreNamedFromBuildIndicesAndRoomsAndLevelsLeadToTheirPackMenu(int pack, int first, int last)
     {
         Assert.Equal(first, MySceneManager.GetBuildIndexOfFirstLevel(pack));
         Assert.Equal(pack + "_1", MySceneManager.GetLevelNameString(first));
         Assert.Equal(pack + "_" + (last - first + 1), MySceneManager.GetLevelNameString(last));
-        Engine.Open("room" + pack, () => MainCamera("Camera"));
-        MySceneManager.LoadMenuScene();
-        Engine.Frame();
-        Assert.Equal("level" + pack + "_menu", Active);
+        foreach (string scene in new[] { "room" + pack, "level" + pack + "_2" })
+        {
+            Engine.Open(scene, () => MainCamera("Camera"));
+            MySceneManager.LoadMenuScene();
+            Engine.Frame();
+            Assert.Equal("level" + pack + "_menu", Active);
+        }
     }
 }
