@@ -57,7 +57,7 @@ public class Machine : MonoBehaviour
         }
         // Spawns the cans at this machine's pose, then reparents them two levels up, so they no
         // longer move with the machine.
-        Transform newCansRef = Instantiate(cansPrefab) as Transform;
+        Transform newCansRef = Instantiate(cansPrefab);
         newCansRef.parent = this.transform;
         newCansRef.localPosition = new Vector3(0, 0, 0);
         newCansRef.localRotation = Quaternion.identity;

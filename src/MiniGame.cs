@@ -57,7 +57,7 @@ public class MiniGame : MonoBehaviour
     /// </summary>
     void CreateBaloon()
     {
-        GameObject tmpBaloon = Instantiate(baloon) as GameObject;
+        GameObject tmpBaloon = Instantiate(baloon);
         Random.Range(0, 154);
         // Each colour channel is an int from 0 to 153 divided by 255, which keeps the colours
         // dark.
