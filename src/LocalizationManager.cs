@@ -18,7 +18,7 @@ public class LocalizationManager : MonoBehaviour
     public Font chinaFont;
     public Font defaultFont;
 
-    private string language = "default";
+    private string language = DEFAULT;
     private static string RUSSIA = "russian";
     private static string ENGLISH = "english";
     private static string CHINA = "chinese";
@@ -55,14 +55,14 @@ public class LocalizationManager : MonoBehaviour
         language = Application.systemLanguage.ToString().ToLower();
         
         // Throws if any language element has no id attribute.
-        XmlNode[] nodes = document.GetElementsByTagName(LANGUAGE).Cast<XmlNode>().Where(node => node.Attributes["id"].Value.ToString().ToLower().Equals(language.ToLower())).ToArray();
+        XmlNode[] nodes = document.GetElementsByTagName(LANGUAGE).Cast<XmlNode>().Where(node => node.Attributes["id"].Value.ToLower().Equals(language.ToLower())).ToArray();
 
         // An unknown system language falls back to the english block; if that block is missing
         // too, nodes[0] below throws.
         if (nodes.Length <= 0)
         {
             language = ENGLISH;
-            nodes = document.GetElementsByTagName(LANGUAGE).Cast<XmlNode>().Where(node => node.Attributes["id"].Value.ToString().ToLower().Equals(ENGLISH)).ToArray();
+            nodes = document.GetElementsByTagName(LANGUAGE).Cast<XmlNode>().Where(node => node.Attributes["id"].Value.ToLower().Equals(ENGLISH)).ToArray();
         }
 
         foreach (XmlNode word in nodes[0].ChildNodes)
