@@ -20,8 +20,7 @@ public class Can : MonoBehaviour {
         
         // Volume is the impulse divided by 6, so an impulse of 3 plays at 0.5 and anything from 6
         // up plays at full volume.
-        float coeff = coll.impulse.magnitude/6;
-        audioSource.volume = coeff;
+        audioSource.volume = coll.impulse.magnitude/6;
         if (coll.collider.tag == "Floor")
         {
             audioSource.clip = floorHit;
