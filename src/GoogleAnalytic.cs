@@ -18,11 +18,6 @@ public class GoogleAnalytic : MonoBehaviour
 
     private static GoogleAnalytic _instance;
 
-    /// <summary>
-    /// A MonoBehaviour is created by Unity, not through this constructor.
-    /// </summary>
-    public GoogleAnalytic() { }
-
     public static GoogleAnalytic Instance
     {
         get { return _instance; }
