@@ -53,7 +53,7 @@ public class Machine : MonoBehaviour
         {
             machine.GetComponent<Animator>().enabled = true;
             firstAdd = false;
-            StartCoroutine(UnableAnimator(machine.transform));
+            StartCoroutine(DisableAnimator(machine.transform));
         }
         // Spawns the cans at this machine's pose, then reparents them two levels up, so they no
         // longer move with the machine.
@@ -63,14 +63,14 @@ public class Machine : MonoBehaviour
         newCansRef.localRotation = Quaternion.identity;
         newCansRef.parent = this.transform.parent.parent;
 
-        StartCoroutine(UnableAnimator(newCansRef));
+        StartCoroutine(DisableAnimator(newCansRef));
     }
 
     /// <summary>
     /// Turns off the animator one second after a fill, which leaves the animated object where the
     /// animation put it; throws if the transform has no Animator.
     /// </summary>
-    IEnumerator UnableAnimator(Transform tr)
+    IEnumerator DisableAnimator(Transform tr)
     {
         yield return new WaitForSeconds(1f);
 
