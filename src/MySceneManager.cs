@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public static class MySceneManager
 {
-    public static string SREDITS = "credits";
+    public static string CREDITS = "credits";
     public static string MAIN_MENU = "main_menu";
     public static string LEVEL1_MENU = "level1_menu";
     public static string LEVEL2_MENU = "level2_menu";
